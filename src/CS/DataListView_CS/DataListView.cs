@@ -39,6 +39,7 @@ namespace FendeBex.CS {
 
 			m_data = data.Tables[0];
 			m_viewOfData = new DataView( m_data );
+			m_viewOfData.RowFilter = m_rowFilter;
             
 			Columns.Clear();
 			for ( int i = 0; i < m_data.Columns.Count; i++ ) {
